@@ -9,13 +9,13 @@ using Xunit;
 namespace torneTec.PlatformManagement.Platforms.Tests
 {
     /// <summary>
-    /// J8-J10: the automation facade, board details and memory info. Every call here comes
+    /// The automation facade, board details and memory info. Every call here comes
     /// from the test's thread, so each goes through the STA paths, the CreateDelegate names of
     /// DS1103BoardDetails, DS1103MemoryInfo and DS1103RegisterInfo included.
     /// </summary>
     public class AutomationTests
     {
-        #region J8 Facade
+        #region Facade
         [Fact]
         public void FacadeDrivesThePlatform()
         {
@@ -98,7 +98,7 @@ namespace torneTec.PlatformManagement.Platforms.Tests
         }
         #endregion
 
-        #region J9 Board details
+        #region Board details
         [Fact]
         public void BoardDetailsAreTheBoardsValues()
         {
@@ -116,7 +116,7 @@ namespace torneTec.PlatformManagement.Platforms.Tests
         }
         #endregion
 
-        #region J10 Memory info
+        #region Memory info
         [Fact]
         public void MemoryInfoIsTheBoardsRamSizes()
         {

@@ -7,11 +7,11 @@ using Xunit;
 namespace torneTec.PlatformManagement.Platforms.Tests
 {
     /// <summary>
-    /// J5 and J6: loading a real-time application and stopping it.
+    /// Loading a real-time application and stopping it.
     /// </summary>
     public class DownloadTests
     {
-        #region J5 Load
+        #region Load
         [Fact]
         public void LoadedApplicationRunsOnTheBoard()
         {
@@ -49,7 +49,7 @@ namespace torneTec.PlatformManagement.Platforms.Tests
         }
         #endregion
 
-        #region J6 Stop
+        #region Stop
         [Fact]
         public void StopResetsTheRunningApplication()
         {

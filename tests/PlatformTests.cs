@@ -7,11 +7,11 @@ using Xunit;
 namespace torneTec.PlatformManagement.Platforms.Tests
 {
     /// <summary>
-    /// J1-J4 and J7: register, create, platform information, display name, menu commands.
+    /// Register, create, platform information, display name, menu commands.
     /// </summary>
     public class PlatformTests
     {
-        #region J1 Register
+        #region Register
         [Fact]
         public void RegistrationSetThroughTheAutomationInterfaceReachesThePlatform()
         {
@@ -28,7 +28,7 @@ namespace torneTec.PlatformManagement.Platforms.Tests
         }
         #endregion
 
-        #region J2 Create
+        #region Create
         [Fact]
         public void CreateBuildsTheNodesThatThePlatformNodesResourceDescribes()
         {
@@ -39,7 +39,7 @@ namespace torneTec.PlatformManagement.Platforms.Tests
         }
         #endregion
 
-        #region J3 Platform information
+        #region Platform information
         /// <summary>
         /// Connect finds the board only at the registered port and with DS_SUBMODUL; an absent
         /// board or a driver error gives index 3.
@@ -83,7 +83,7 @@ namespace torneTec.PlatformManagement.Platforms.Tests
         }
         #endregion
 
-        #region J4 Display name
+        #region Display name
         [Fact]
         public void DisplayNameIsTheNameWithThePlatformType()
         {
@@ -91,7 +91,7 @@ namespace torneTec.PlatformManagement.Platforms.Tests
         }
         #endregion
 
-        #region J7 Menu commands
+        #region Menu commands
         [Fact]
         public void MenuCommandsFromAHardwareNodeReachTheHost()
         {
