@@ -60,8 +60,7 @@ namespace torneTec.PlatformManagement.Platforms
         public override bool Create(object featureManager, object configuration)
         {
             // Adds nothing to the base class; the result of base creation is passed straight back.
-            bool bSuccess = base.Create(featureManager, configuration);
-            return bSuccess;
+            return base.Create(featureManager, configuration);
         }
 
         public override string PlatformNodes
@@ -77,14 +76,12 @@ namespace torneTec.PlatformManagement.Platforms
 
             // Assumes FeatureManager implements IObjectFactory; if it does not, Factory is null
             // and this line throws a NullReferenceException instead of returning a null loader.
-            IPNGLoader Loader = Factory.CreateFromQualifiedName<IPNGLoader>(ObjectFactoryTypeNames.DS1103Loader, false, BoardIndexInternal);
-
-            return Loader;
+            return Factory.CreateFromQualifiedName<IPNGLoader>(ObjectFactoryTypeNames.DS1103Loader, false, BoardIndexInternal);
         }
 
         protected override PlatformNodesBuilder NewPlatformNodesBuilder()
         {
-            return new PlatformNodesBuilder(this as IHardwareTree, FeatureManager, XmlParserInternal, Properties.Resources.PlatformNodes);
+            return new PlatformNodesBuilder(this, FeatureManager, XmlParserInternal, Properties.Resources.PlatformNodes);
         }
 
         /// <summary>
@@ -219,9 +216,7 @@ namespace torneTec.PlatformManagement.Platforms
 
         public override IRealTimeApplication LoadRTApplication(string applicationFullPath, LoadOption options)
         {
-            IRealTimeApplication result = base.LoadRTApplication(applicationFullPath, options);
-
-            return result;
+            return base.LoadRTApplication(applicationFullPath, options);
         }
 
         public override IRealTimeApplications RTApplications
@@ -240,11 +235,9 @@ namespace torneTec.PlatformManagement.Platforms
         {
             object result = null;
 
-            IHardwareNode hwSource = source as IHardwareNode;
-
             // Menu commands from any source that is not a hardware node are ignored, and the call
             // returns null.
-            if(hwSource != null)
+            if (source is IHardwareNode)
             {
                 result = base.InvokeMenuCommand(source, commandId);
             }
@@ -255,10 +248,8 @@ namespace torneTec.PlatformManagement.Platforms
         {
             bool result = false;
 
-            IHardwareNode hwSource = source as IHardwareNode;
-
             // Sources that are not hardware nodes always see the menu item as disabled.
-            if (hwSource != null)
+            if (source is IHardwareNode)
             {                
                 result = base.GetMenuItemEnabled(source, commandId);
             }
