@@ -163,9 +163,9 @@ namespace torneTec.PlatformManagement.Platforms.Automation
                 {
                     using (new AutomationFlag(true))
                     {
-                        // The cast to PlatformRegisterInfo picks the inherited member, not this
-                        // explicit implementation, so the call does not loop back into itself.
-                        return ((PlatformRegisterInfo)this).PortAddress;
+                        // Reads the inherited PortAddress member; the explicit interface property
+                        // cannot be reached without an interface cast, so this does not call itself.
+                        return PortAddress;
                     }
                 }
             }
@@ -183,7 +183,7 @@ namespace torneTec.PlatformManagement.Platforms.Automation
                 {
                     using (new AutomationFlag(true))
                     {
-                        ((PlatformRegisterInfo)this).PortAddress = value;
+                        PortAddress = value;
                     }
                 }
             }
@@ -204,7 +204,7 @@ namespace torneTec.PlatformManagement.Platforms.Automation
                 {
                     using (new AutomationFlag(true))
                     {
-                        return ((PlatformRegisterInfo)this).ConnectionType;
+                        return ConnectionType;
                     }
                 }
             }
@@ -222,7 +222,7 @@ namespace torneTec.PlatformManagement.Platforms.Automation
                 {
                     using (new AutomationFlag(true))
                     {
-                        ((PlatformRegisterInfo)this).ConnectionType = value;
+                        ConnectionType = value;
                     }
                 }
             }
